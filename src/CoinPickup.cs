@@ -19,8 +19,7 @@ public class CoinPickup : MonoBehaviour {
 	
 	void Interact(){
 		
-		// Adds coins to the in-memory count only; the Update of playerstate overwrites it with the
-		// saved value until pause or quit saves it.
+		// Adds coins to the in-memory count only; pause, quit or game over saves it.
 		playerstate.jinqian+=10;
 		addmoney.text="$+"+(10);
 		

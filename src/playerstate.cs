@@ -63,10 +63,9 @@ public class playerstate : MonoBehaviour{
 	}
 	
 	private void Update ()  {
-		// Reads coins from PlayerPrefs only every tenth frame. Coins earned since the last save
-		// are replaced by the saved value here.
+		// Refreshes the saved-coins labels every tenth frame; the coins in play stay in jinqian
+		// until pause, quit or game over saves them.
 		if(Time.frameCount%10==0){
-		jinqian=PlayerPrefs.GetInt("jinqian",1000);
 		jinqianP.text=""+PlayerPrefs.GetInt("jinqian",1000);
 		jinqianG.text=""+PlayerPrefs.GetInt("jinqian",1000);
 		}
