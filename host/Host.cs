@@ -45,10 +45,13 @@ public static class Host
 			case "press":
 			case "release":
 				if (widget == null) { Console.WriteLine("no widget " + w[1]); return; }
-				UICamera.lastHit = new RaycastHit { collider = w[0] == "press" ? widget.collider : null };
-				if (w[0] == "click") widget.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
-				else widget.SendMessage("OnPress", w[0] == "press", SendMessageOptions.DontRequireReceiver);
-				break;
+				Engine.Frame(() =>
+				{
+					UICamera.lastHit = new RaycastHit { collider = w[0] == "press" ? widget.collider : null };
+					if (w[0] == "click") widget.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+					else widget.SendMessage("OnPress", w[0] == "press", SendMessageOptions.DontRequireReceiver);
+				});
+				return;
 			case "key": Input.keys.Add(w[1]); break;
 			case "unkey": Input.keys.Remove(w[1]); break;
 			case "mouse": Input.mouseDown = true; Input.mousePosition = new Vector3(F(w[1]), F(w[2]), 0); break;

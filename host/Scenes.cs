@@ -110,7 +110,7 @@ public static class Scenes
 		GameObject cube = Obj("Cube", player);
 		cube.AddComponent<BoxCollider>().size = new Vector3(1.2f, 2, 1.2f);
 		cube.layer = 9;
-		GameObject cube1 = Obj("Cube1", player, 0, 0.8f, 1.2f);
+		GameObject cube1 = Obj("Cube1", player, 0, 0.8f, 0.7f);
 		cube1.AddComponent<BoxCollider>().size = new Vector3(2, 2, 0.2f);
 		cube1.layer = 9;
 
@@ -265,7 +265,7 @@ public static class Scenes
 		};
 		zm.Zombie1 = zombie("Zombie1", 100, 10);
 		zm.Zombie2 = zombie("Zombie2", 100, 10);
-		zm.Zombie3 = zombie("Zombie3", 120, 10);
+		zm.Zombie3 = zombie("Zombie3", 100, 10);
 		zm.Zombie4 = zombie("Zombie4", 500, 20);
 		zm.Zombie6 = zombie("Zombie6", 1000, 30);
 		zm.Zombie6.AddComponent<bigboss>();

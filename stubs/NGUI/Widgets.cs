@@ -28,7 +28,7 @@ public static class NGUITools
 		go.layer = parent.layer;
 		return go;
 	}
-	public static void SetActive(GameObject go, bool state) { go.SetActive(state); }
+	public static void SetActive(GameObject go, bool state) { go.SetActiveRecursively(state); }
 }
 
 /// <summary>Sends functionName to the target (its own object if none) when the widget is clicked, pressed or released.</summary>

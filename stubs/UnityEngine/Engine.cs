@@ -49,7 +49,8 @@ namespace UnityEngine
 			foreach (GameObject g in objects.ToList()) Wake(g);
 		}
 
-		public static void Frame()
+		/// <summary>One frame; the start program's input (a click, a press) is handled after the Starts, before the Updates.</summary>
+		public static void Frame(Action input = null)
 		{
 			Time.frameCount++;
 			Time.deltaTime = FrameTime * Time.timeScale;
@@ -59,6 +60,7 @@ namespace UnityEngine
 			List<Behaviour> all = Behaviours();
 			foreach (Behaviour b in all)
 				if (!b.started && Runs(b)) { b.started = true; Call(b, "Start", null); }
+			if (input != null) input();
 			foreach (Behaviour b in all) if (b.started && Runs(b)) Call(b, "Update", null);
 			foreach (Invoked c in invokes.Where(c => c.due <= time).ToList())
 			{
