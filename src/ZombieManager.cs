@@ -485,7 +485,7 @@ public class ZombieManager : MonoBehaviour
 		// drops to 1 s after the 8th wave ends.
 		generateStep -=0.5f;
 
-		if(i>4){
+		if(i>5){
 			wave6=wave6+3;
 			smallbossnum++;
 			knifemax++;
