@@ -131,8 +131,12 @@ namespace UnityEngine
 		{
 			MethodInfo m = Method(c.GetType(), name);
 			if (m == null) return false;
-			object r = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
-			if (r is IEnumerator) Start((MonoBehaviour)c, (IEnumerator)r, name);
+			try
+			{
+				object r = m.Invoke(c, m.GetParameters().Length == 1 ? new[] { arg } : null);
+				if (r is IEnumerator) Start((MonoBehaviour)c, (IEnumerator)r, name);
+			}
+			catch (TargetInvocationException e) { Fault(e.InnerException); }
 			return true;
 		}
 
@@ -146,6 +150,9 @@ namespace UnityEngine
 			if (!heard && o == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
 		}
+
+		/// <summary>As in Unity, a script's exception is logged and the frame goes on.</summary>
+		static void Fault(Exception e) { Debug.LogError(e.GetType().Name + ": " + e.Message + " " + e.StackTrace.Split('\n')[0].Trim()); }
 
 		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string method)
 		{
@@ -165,7 +172,8 @@ namespace UnityEngine
 		static void Step(Coroutine c)
 		{
 			c.frame = Time.frameCount;
-			if (!c.routine.MoveNext()) { c.done = true; return; }
+			try { if (!c.routine.MoveNext()) { c.done = true; return; } }
+			catch (Exception e) { Fault(e); c.done = true; return; }
 			c.wait = c.routine.Current;
 			if (c.wait is WaitForSeconds) ((WaitForSeconds)c.wait).until = time + ((WaitForSeconds)c.wait).seconds;
 		}
