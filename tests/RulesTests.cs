@@ -16,9 +16,11 @@ public class RulesTests : Play
 		List<List<float>> times = new List<List<float>>();
 		HashSet<GameObject> seen = new HashSet<GameObject>();
 		List<GameObject> spawned = new List<GameObject>();
+		List<string> banners = new List<string>();
 		for (int f = 0; f < 60 * 400 && ZombieManager.i < 6; f++)
 		{
 			Host.Frames(1);
+			if (Obj("wave") != null && !banners.Contains(Text("wave"))) banners.Add(Text("wave"));
 			spawned.ForEach(Kill);
 			spawned = ZombieManager.zombieArray.Cast<GameObject>().Where(seen.Add).ToList();
 			foreach (GameObject z in spawned)
@@ -29,6 +31,7 @@ public class RulesTests : Play
 			}
 		}
 		Assert.Equal(new[] { 6, 7, 8, 9, 15, 18 }, names.Select(w => w.Count));
+		Assert.Equal(new[] { "wave1", "wave2", "wave3", "wave4", "wave5", "wave6", "wave7" }, banners);
 		string[] lane = { "Zombie1", "Zombie2", "Zombie3" };
 		Assert.All(names[0].Concat(names[1]).Concat(names[2].Take(7)), n => Assert.Contains(n, lane));
 		Assert.Equal("Zombie5", names[2].Last());
@@ -43,6 +46,37 @@ public class RulesTests : Play
 			float step = 5f - 0.5f * w;
 			for (int k = 1; k < times[w].Count; k++) Assert.InRange(times[w][k] - times[w][k - 1], step, step + 0.2f);
 		}
+	}
+
+	static GameObject Spawn(float z) { return (GameObject)Object.Instantiate(ZombieManager.self.Zombie1, new Vector3(0, 0, z), Quaternion.identity); }
+
+	[Fact]
+	public void OnlyAPenetratingGunHitsTheZombieBehind()
+	{
+		PlayerPrefs.SetInt("lock1", 1);
+		PlayerPrefs.SetInt("lock2", 1);
+		Run("click start");
+		ZombieDamageReceiver front = Spawn(10).GetComponent<ZombieDamageReceiver>(), back = Spawn(14).GetComponent<ZombieDamageReceiver>();
+		Run("wait 0.1");
+		Shoot(Body(front));
+		Assert.Equal(new[] { 65f, 100f }, new[] { front.hitPoints, back.hitPoints });
+		Run("wait 0.6", "click changegun", "press autofire", "release autofire");
+		Assert.Equal(new[] { 40f, 75f }, new[] { front.hitPoints, back.hitPoints });
+	}
+
+	[Fact]
+	public void OneDeadZombieInTenDropsAPickupMostlyBombs()
+	{
+		Run("click start");
+		List<GameObject> zombies = Enumerable.Range(0, 200).Select(k => Spawn(20)).ToList();
+		Run("wait 0.1");
+		zombies.ForEach(Kill);
+		Run("wait 3.1");
+		string[] drops = Engine.Live.Where(g => g.tag == "PickUp").Select(g => g.name).ToArray();
+		Assert.InRange(drops.Length, 10, 30);
+		Assert.True(drops.Count(n => n == "bombbox(Clone)") > drops.Length / 2);
+		Assert.Contains("coin(Clone)", drops);
+		Assert.Contains("health(Clone)", drops);
 	}
 
 	[Fact]
