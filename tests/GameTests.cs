@@ -80,7 +80,7 @@ public class GameTests : Play
 		Assert.Equal(1, Obj("muzzle").GetComponent<ParticleEmitter>().emitted);
 		Assert.NotNull(Obj("spark"));
 		Assert.Contains("label lablemiss: miss", Run("show"));
-		Assert.Equal("pistol", Obj("pistol").audio.played.name);
+		Assert.Equal("pistol", Obj("pistol").GetComponent<AudioSource>().played.name);
 		Run("wait 0.6");
 		Assert.True(Obj("muzzle").GetComponent<Light>().intensity <= 0);
 		Assert.Null(Obj("spark"));
@@ -113,7 +113,7 @@ public class GameTests : Play
 		for (int i = 0; i < 30; i++) Run("click fire", "wait 0.3");
 		Assert.NotNull(Obj("reloadrotate"));
 		Assert.Null(Obj("smallcross"));
-		Assert.Equal("reload", Obj("pistol").audio.played.name);
+		Assert.Equal("reload", Obj("pistol").GetComponent<AudioSource>().played.name);
 		float spin = Obj("reloadrotate").transform.localEulerAngles.z;
 		Run("wait 0.5");
 		Assert.NotEqual(spin, Obj("reloadrotate").transform.localEulerAngles.z);
@@ -177,7 +177,7 @@ public class GameTests : Play
 		Run("wait 0.6", "click bomb", "wait 0.6", "click bomb");
 		Assert.Equal(0, playerstate.bombleft);
 		Assert.Contains("label nomoney: $0", Run("show"));
-		Assert.Equal("click", Obj("pistol").audio.played.name);
+		Assert.Equal("click", Obj("pistol").GetComponent<AudioSource>().played.name);
 	}
 
 	[Fact]

@@ -14,7 +14,7 @@ public class MenuTests : Play
 		Assert.Contains("label coins: 250", Run("wait 0.2", "show"));
 		Run("click start", "wait 0.2");
 		GameObject music = Engine.Live.Single(g => g.name == "AudioManager(Clone)");
-		Assert.True(music.audio.isPlaying);
+		Assert.True(music.GetComponent<AudioSource>().isPlaying);
 	}
 
 	[Fact]

@@ -6,7 +6,7 @@ using Xunit;
 /// <summary>The rules that the jobs rest on.</summary>
 public class RulesTests : Play
 {
-	static void Kill(GameObject zombie) { zombie.SendMessage("ApplyDamage", new object[] { 10000, false, null }); }
+	static void Kill(GameObject zombie) { zombie.SendMessage("ApplyDamage", new object[] { 10000, false, null }, SendMessageOptions.RequireReceiver); }
 
 	[Fact]
 	public void WavesSpawnTheirMixOnAShorteningStep()
@@ -89,7 +89,7 @@ public class RulesTests : Play
 		Kill(z[0].gameObject);
 		Kill(z[1].gameObject);
 		Assert.Equal(30, playerstate.fenshu);
-		z[2].SendMessage("HeadShotDead", Head(z[2]));
+		z[2].SendMessage("HeadShotDead", Head(z[2]), SendMessageOptions.RequireReceiver);
 		Assert.Equal(90, playerstate.fenshu);
 		Assert.Equal("+60", Text("addscores"));
 		ZombieManager.self.ShowMiss();
@@ -104,9 +104,9 @@ public class RulesTests : Play
 		Assert.Equal("0%", Text("hitratetext"));
 		Run("click back");
 		object[] hit = { 100, false };
-		Obj("Player").SendMessage("ApplyDamage", hit);
+		Obj("Player").SendMessage("ApplyDamage", hit, SendMessageOptions.RequireReceiver);
 		Assert.Equal("0", Text("usedbomb"));
-		Obj("Player").SendMessage("ApplyDamage", hit);
+		Obj("Player").SendMessage("ApplyDamage", hit, SendMessageOptions.RequireReceiver);
 		Assert.Single(Printed.Split('\n'), l => l.Contains("gamegift"));
 	}
 

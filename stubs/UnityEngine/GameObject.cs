@@ -16,7 +16,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -75,7 +74,6 @@ namespace UnityEngine
 		public static GameObject FindWithTag(string tag) { return Engine.objects.FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
 
 		public void SendMessage(string m) { SendMessage(m, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string m, object arg) { SendMessage(m, arg, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string m, SendMessageOptions o) { SendMessage(m, null, o); }
 		public void SendMessage(string m, object arg, SendMessageOptions o) { Engine.Send(new[] { this }, m, arg, o); }
 		public void SendMessageUpwards(string m, object arg, SendMessageOptions o)
@@ -88,7 +86,6 @@ namespace UnityEngine
 		public void BroadcastMessage(string m, SendMessageOptions o) { BroadcastMessage(m, null, o); }
 		public void BroadcastMessage(string m, object arg, SendMessageOptions o) { Engine.Send(Tree().ToList(), m, arg, o); }
 
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 		public Collider collider { get { return GetComponent<Collider>(); } }
 	}

@@ -100,6 +100,6 @@ namespace UnityEngine
 	public class HideInInspector : Attribute { }
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum KeyCode { Space }
-	public enum WrapMode { Default, Once, Loop, ClampForever }
+	public enum WrapMode { Default, Once, ClampForever }
 	public enum RuntimePlatform { LinuxPlayer, Android }
 }

@@ -30,7 +30,6 @@ namespace UnityEngine
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) Engine.doomed.Add(new KeyValuePair<Object, double>(obj, Engine.time + t)); }
 		public static void DestroyObject(Object obj) { Destroy(obj, 0f); }
-		public static void DestroyObject(Object obj, float t) { Destroy(obj, t); }
 		public static void DontDestroyOnLoad(Object obj)
 		{
 			GameObject go = obj as GameObject ?? ((Component)obj).gameObject;
@@ -49,11 +48,9 @@ namespace UnityEngine
 		public T GetComponentInChildren<T>() where T : Component { return go.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>() where T : Component { return go.GetComponentsInChildren<T>(); }
 		public void SendMessage(string m) { go.SendMessage(m); }
-		public void SendMessage(string m, object arg) { go.SendMessage(m, arg); }
 		public void SendMessage(string m, SendMessageOptions o) { go.SendMessage(m, o); }
 		public void SendMessage(string m, object arg, SendMessageOptions o) { go.SendMessage(m, arg, o); }
 		public void SendMessageUpwards(string m, object arg, SendMessageOptions o) { go.SendMessageUpwards(m, arg, o); }
-		public void BroadcastMessage(string m) { go.BroadcastMessage(m); }
 		public void BroadcastMessage(string m, SendMessageOptions o) { go.BroadcastMessage(m, o); }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Light light { get { return GetComponent<Light>(); } }

@@ -81,11 +81,11 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public bool useGravity = true;
-		public float mass = 1f;
 		Vector3 v;
 		[NonSerialized] internal bool resting;
 		public Vector3 velocity { get { return v; } set { v = value; resting = false; } }
-		public void AddForceAtPosition(Vector3 force, Vector3 position) { velocity = v + force / mass * Engine.FrameTime; }
+		/// <summary>A force for one frame on a body of mass 1.</summary>
+		public void AddForceAtPosition(Vector3 force, Vector3 position) { velocity = v + force * Engine.FrameTime; }
 	}
 
 	public static class Physics
