@@ -140,12 +140,13 @@ namespace UnityEngine
 			return true;
 		}
 
+		/// <summary>A message reaches the scripts (MonoBehaviours) of the active objects among the targets.</summary>
 		internal static void Send(IList<GameObject> targets, string name, object arg, SendMessageOptions o)
 		{
 			bool heard = false;
 			foreach (GameObject g in targets)
 				if (g.activeInHierarchy)
-					foreach (Component c in g.components.ToList())
+					foreach (MonoBehaviour c in g.components.OfType<MonoBehaviour>().ToList())
 						if (!c.destroyed) heard |= Call(c, name, arg);
 			if (!heard && o == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + name + " has no receiver!");
