@@ -17,7 +17,8 @@ public class knifethrow : MonoBehaviour {
 		}
 		nextTime=Time.time+throwTime;
 		gameObject.GetComponentInChildren<Animation>().CrossFade("attack");
-		Vector3 from=transform.position+Vector3.up;
+		// Thrown from above her head, clear of her own colliders.
+		Vector3 from=transform.position+Vector3.up*1.5f;
 		GameObject k=(GameObject)Instantiate(knife,from,Quaternion.identity);
 		k.rigidbody.velocity=(target.position-from).normalized*speed;
 	}
