@@ -30,10 +30,16 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		public static string path = "PlayerPrefs.txt";
+		static string readPath;
+		static Dictionary<string, int> values;
+		/// <summary>The file is read once for each path; every SetInt writes it back.</summary>
 		static Dictionary<string, int> Read()
 		{
-			if (!File.Exists(path)) return new Dictionary<string, int>();
-			return File.ReadAllLines(path).Select(l => l.Split('=')).Where(p => p.Length == 2).ToDictionary(p => p[0], p => int.Parse(p[1]));
+			if (readPath == path) return values;
+			readPath = path;
+			values = !File.Exists(path) ? new Dictionary<string, int>()
+				: File.ReadAllLines(path).Select(l => l.Split('=')).Where(p => p.Length == 2).ToDictionary(p => p[0], p => int.Parse(p[1]));
+			return values;
 		}
 		public static int GetInt(string key, int defaultValue)
 		{

@@ -129,6 +129,7 @@ namespace UnityEngine
 		internal static void Step()
 		{
 			float dt = Time.deltaTime;
+			List<Collider> colliders = Colliders().ToList();
 			foreach (Rigidbody rb in Engine.Live.SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
 			{
 				if (rb.destroyed || rb.resting || dt == 0) continue;
@@ -138,7 +139,7 @@ namespace UnityEngine
 				if (length == 0) continue;
 				Collider own = rb.collider;
 				GameObject body = rb.gameObject;
-				List<RaycastHit> hits = Cast(new Ray(rb.transform.position, move), length, Colliders().Where(c =>
+				List<RaycastHit> hits = Cast(new Ray(rb.transform.position, move), length, colliders.Where(c =>
 					!body.Tree().Contains(c.gameObject) && (own == null || !ignored.Contains(Tuple.Create(own, c)))
 					&& !ignoredLayers.Contains(body.layer * 32 + c.gameObject.layer)));
 				if (hits.Count == 0) { rb.transform.position = rb.transform.position + move; continue; }
