@@ -86,7 +86,7 @@ namespace UnityEngine
 		}
 
 		static bool Runs(Behaviour b) { return !b.destroyed && b.enabled && b.gameObject.activeInHierarchy; }
-		static List<Behaviour> Behaviours() { return objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Behaviour>()).ToList(); }
+		static List<Behaviour> Behaviours() { return Live.SelectMany(g => g.components.OfType<Behaviour>()).ToList(); }
 
 		static void Kill(GameObject g)
 		{
