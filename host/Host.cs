@@ -85,7 +85,7 @@ public static class Host
 					+ " head" + At(g.transform.FindChild("head").position) + (leg != null ? " leg" + At(leg.position) : "")
 					+ " clip " + g.GetComponent<Animation>().playing);
 			}
-			if (g.tag == "PickUp") Console.WriteLine("pickup " + g.name + At(g.transform.position));
+			if (g.tag == "PickUp") Console.WriteLine("pickup " + g.name + At(g.transform.TransformPoint(g.GetComponent<BoxCollider>().center)));
 			if (g.GetComponent<Flyknife>() != null) Console.WriteLine("knife " + g.name + At(g.transform.position));
 			if (g.GetComponent<Grenade>() != null || g.GetComponent<bombcollision>() != null) Console.WriteLine("grenade " + g.name + At(g.transform.position));
 			AudioSource sound = g.GetComponent<AudioSource>();

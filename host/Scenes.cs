@@ -211,7 +211,11 @@ public static class Scenes
 		BombPickup bombbox = Box<BombPickup>(Obj("bombbox", prefabs), pickupSize);
 		bombbox.addbomb = addbomb; bombbox.firecross = firecross.gameObject;
 		GameObject[] pickups = { coin.gameObject, health.gameObject, bombbox.gameObject };
-		foreach (GameObject p in pickups) p.tag = "PickUp";
+		foreach (GameObject p in pickups)
+		{
+			p.tag = "PickUp";
+			p.GetComponent<BoxCollider>().center = new Vector3(0, pickupSize.y / 2, 0); // on the floor, not half under it
+		}
 
 		Vector3 small = new Vector3(0.3f, 0.3f, 0.3f);
 		Grenade grenade = Box<Grenade>(Obj("grenade", prefabs), small);

@@ -224,6 +224,11 @@ public class GameTests : Play
 		Run("wait 0.3");
 		Shoot(at);
 		Assert.Equal(4, playerstate.bombleft);
+		// Far off, where a zombie killed near its spawn drops it, one shot at the point that show prints collects it.
+		Object.Instantiate(pickups[0], new Vector3(-4, -1, 29.65f), Quaternion.identity);
+		string point = Run("wait 0.3", "show").Split('\n').First(l => l.StartsWith("pickup coin")).Split('(', ')')[3];
+		Run("mouse " + point.Replace(",", ""), "mouseup", "click fire");
+		Assert.Equal(1020, playerstate.jinqian);
 	}
 
 	[Fact]
