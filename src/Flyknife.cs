@@ -24,11 +24,10 @@ public class Flyknife : MonoBehaviour {
 			collisionp=transform.localPosition;
 			p=cam.WorldToScreenPoint(collisionp);
 			p=new Vector2(p.x-Screen.width/2,p.y-Screen.height/2);
-			// Adds the daoba prefab to the main panel, then finds it by the clone name. With
-			// several clones alive, Find may return a different one.
-			NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),daoba);
-			GameObject.Find("daoba(Clone)").transform.localScale=new Vector3(283,336,0);
-			GameObject.Find("daoba(Clone)").transform.localPosition=new Vector3(0,0,0);
+			// Adds the daoba prefab to the main panel and places the clone that AddChild returns.
+			GameObject overlay=NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),daoba);
+			overlay.transform.localScale=new Vector3(283,336,0);
+			overlay.transform.localPosition=new Vector3(0,0,0);
 			Destroy(gameObject);
 			// The damage message array holds the amount, a flag and the hit position;
 			// ZombieAttack.hurt sends the same layout with the flag false.

@@ -165,14 +165,13 @@ public class ZombieDamageReceiver : MonoBehaviour {
 		temp.Play();
 		
 		
-		// AddChild names the new object "headshotted(Clone)", and the lookups below find it by
-		// that name. If an earlier one still exists, Find may return that one instead.
-		NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),headshotted);
+		// AddChild returns the new "headshotted(Clone)", so an earlier one still on screen is left as it is.
+		GameObject banner=NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),headshotted);
 		
 		
 		Vector2 t=new Vector2(0f,190.0f);
-		GameObject.Find("headshotted(Clone)").transform.localScale=new Vector3(100.0f,100f,0);
-		GameObject.Find("headshotted(Clone)").transform.localPosition=t;
+		banner.transform.localScale=new Vector3(100.0f,100f,0);
+		banner.transform.localPosition=t;
 		
 		
 		ZombieManager.hdnum++;
