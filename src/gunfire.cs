@@ -378,8 +378,7 @@ public class gunfire : MonoBehaviour {
 			Ray ray = weaponCam.ScreenPointToRay(fc);		
 			
 			RaycastHit[] hits = Physics.RaycastAll (ray,  100f, combined);
-			// Comparison truncates distances, so hits within the same whole unit may come out in
-			// either order.
+			// Nearest hit first.
 			System.Array.Sort(hits, Comparison);
 			
 			if (hits.Length==0)
@@ -496,12 +495,10 @@ public class gunfire : MonoBehaviour {
 
 
 /// <summary>
-/// Casting to int truncates, so distances 2.1 and 2.9 compare equal.
+/// Orders hits by distance, nearest first.
 /// </summary>
 int Comparison(RaycastHit x, RaycastHit y){ 
-    int xwhy=(int)x.distance; 
-    int ywhy=(int)y.distance; 
-    return xwhy - ywhy; 
+    return x.distance.CompareTo(y.distance); 
 } 
 	
 	void secondfireon(){
