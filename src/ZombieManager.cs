@@ -567,6 +567,10 @@ public class ZombieManager : MonoBehaviour
 		govermoney.text=string.Empty+playerstate.jinqian;
 		shadishu.text=string.Empty+killed;
 		headshots.text=string.Empty+hdnum;
+		// The streak that death ends counts too, as a miss would keep it.
+		if(playerstate.combos>maxcombos){
+			maxcombos = playerstate.combos;
+		}
 		combos.text=string.Empty+maxcombos;
 		// If no shots were used, the rate is 0, which avoids dividing by zero.
 		if(playerstate.useedzidan==0){

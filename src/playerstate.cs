@@ -141,7 +141,7 @@ public class playerstate : MonoBehaviour{
 		Time.timeScale=0;
 		DragCross.pause=true;
 		scorestext.text=""+fenshu;
-		combotext.text=""+ZombieManager.maxcombos;
+		combotext.text=""+Mathf.Max(ZombieManager.maxcombos,combos);
 		if(useedzidan==0){
 		hitratetext.text="0%";
 		}else{
