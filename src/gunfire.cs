@@ -322,8 +322,8 @@ public class gunfire : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Only runs when the magazine is not full. The Reload clip speed is also set to reloadtime, so
-	/// a longer reload plays the clip faster.
+	/// Only runs when the magazine is not full. The Reload clip's speed is set so that it lasts
+	/// reloadtime.
 	/// </summary>
 	IEnumerator reload()
 	{
@@ -331,7 +331,7 @@ public class gunfire : MonoBehaviour {
 		{
 			canfire =false;
 			isloading = true;
-			gunAnim ["Reload"].speed = reloadtime;
+			gunAnim ["Reload"].speed = gunAnim ["Reload"].length/reloadtime;
 			gunAnim.CrossFade("Reload");
 			audio.clip=reloadsound;
 			audio.Play();

@@ -6,7 +6,8 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public class AnimationClip : Object { }
-	public class AnimationState { public float speed = 1f; }
+	/// <summary>The clips here have no frames, so their length is 0.</summary>
+	public class AnimationState { public float speed = 1f, length; }
 
 	public class Animation : Behaviour
 	{
