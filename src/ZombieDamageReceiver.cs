@@ -315,8 +315,9 @@ public class ZombieDamageReceiver : MonoBehaviour {
 		addscores.text="+"+bacsicScore*playerstate.combos;
 		addscores.gameObject.SetActiveRecursively(true);
 		
-		// Each death adds another TweenPosition to the same label, and "hideself" is called on the
-		// label when it finishes.
+		// Each death replaces the label's TweenPosition, and "hideself" is called on the label when
+		// it finishes.
+		Destroy(addscores.GetComponent<TweenPosition>());
 		TweenPosition temp1=addscores.gameObject.AddComponent<TweenPosition>();
 		temp1.eventReceiver=addscores.gameObject;
 		temp1.callWhenFinished="hideself";

@@ -599,8 +599,9 @@ public class ZombieManager : MonoBehaviour
 		lablecombos.text = "combos"+playerstate.combos;
 		combobg.alpha = 1;
 		combo.SetActiveRecursively(true);
-		// Adds a new TweenPosition each time; the hideself callback on combo runs when the tween
+		// Replaces the TweenPosition each time; the hideself callback on combo runs when the tween
 		// finishes.
+		Destroy(combo.GetComponent<TweenPosition>());
 		TweenPosition tween = combo.AddComponent<TweenPosition>();
 		tween.method = UITweener.Method.BounceIn;
 		tween.from = new Vector3(211.3815f, 0.0f, 0.0f);
