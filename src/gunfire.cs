@@ -310,7 +310,6 @@ public class gunfire : MonoBehaviour {
      		 tp.callWhenFinished ="hideself";
 			 tp.from = new Vector3(-153.7305f,301.83f,0);
 			 tp.to = new Vector3(-153.7305f,351.83f,0);
-			 tp.to.y=50;
 			 
 			 nomoney.alpha=1;
 		   }
