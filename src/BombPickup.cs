@@ -23,7 +23,7 @@ public class BombPickup : MonoBehaviour {
 		// destroyed either way.
 		if(playerstate.bombleft<=148){
 			playerstate.bombleft+=1;
-			addbomb.text="+"+(1);
+			addbomb.text="+1";
 			addbomb.transform.localPosition=firecross.transform.localPosition;
 			addbomb.gameObject.SetActiveRecursively(true);
 			// Floats the label 50 units up from the crosshair, then the tween calls hideself on

@@ -21,7 +21,7 @@ public class CoinPickup : MonoBehaviour {
 		
 		// Adds coins to the in-memory count only; pause, quit or game over saves it.
 		playerstate.jinqian+=10;
-		addmoney.text="$+"+(10);
+		addmoney.text="$+10";
 		
 		addmoney.transform.localPosition=firecross.transform.localPosition;
 		addmoney.gameObject.SetActiveRecursively(true);

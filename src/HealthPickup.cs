@@ -22,7 +22,7 @@ public class HealthPickup : MonoBehaviour {
 		// At 90 or less the pickup adds the full 10 points.
 		if(playerstate.health<=90){
 			playerstate.health+=10;
-			addhealth.text="+"+(10);
+			addhealth.text="+10";
 			addhealth.transform.localPosition=firecross.transform.localPosition;
 			addhealth.gameObject.SetActiveRecursively(true);
 			TweenPosition twp=addhealth.gameObject.AddComponent<TweenPosition>();
@@ -36,7 +36,7 @@ public class HealthPickup : MonoBehaviour {
 			// Above 90 it tops health up to exactly 100, e.g. 95 gains 5 and shows +5.
 			int added=100-playerstate.health;
 			playerstate.health+=added;
-			addhealth.text="+"+(added);
+			addhealth.text="+"+added;
 			addhealth.transform.localPosition=firecross.transform.localPosition;
 			addhealth.gameObject.SetActiveRecursively(true);
 			TweenPosition twp=addhealth.gameObject.AddComponent<TweenPosition>();

@@ -169,9 +169,8 @@ public class ZombieDamageReceiver : MonoBehaviour {
 		GameObject banner=NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),headshotted);
 		
 		
-		Vector2 t=new Vector2(0f,190.0f);
 		banner.transform.localScale=new Vector3(100.0f,100f,0);
-		banner.transform.localPosition=t;
+		banner.transform.localPosition=new Vector2(0f,190.0f);
 		
 		
 		ZombieManager.hdnum++;

@@ -129,14 +129,14 @@ public class ZombieManager : MonoBehaviour
 		if(SceneManager.erlou){
 			// The clip is only swapped when its name differs, so the looping track is not
 			// restarted every frame.
-			if(((AudioSource)transform.GetComponent<AudioSource>()).audio.clip.name!="2lou"){
+			if(audio.clip.name!="2lou"){
 			audio.clip = lou2;
 			audio.loop=true;
 			if(!audio.isPlaying)
 				audio.Play();
         	}		
 		}else if(SceneManager.currentMode==Scenemode.EndlessMode){
-			if(((AudioSource)transform.GetComponent<AudioSource>()).audio.clip.name!="shiwai"){
+			if(audio.clip.name!="shiwai"){
 				audio.clip = shiwai;
 				audio.loop=true;
 				if(!audio.isPlaying)
@@ -578,7 +578,7 @@ public class ZombieManager : MonoBehaviour
 			usedbomb.text="0";
 		}else{
 		// Percent hit, truncated: 30 hits from 40 shots gives 75.
-		hitrate = (int)((float)playerstate.mingzhong/(float)playerstate.useedzidan*100);
+		hitrate = (int)((float)playerstate.mingzhong/playerstate.useedzidan*100);
 		usedbomb.text=string.Empty+hitrate+"%";
 		}
 		// i is the zero-based index of the current wave, so the wave number shown is i+1.

@@ -398,13 +398,12 @@ public class gunfire : MonoBehaviour {
 				
 				
 			  	if(hits[i].collider.tag=="head"){
-					Vector3 bp1=hits[i].point;
 					// A head dies only once. isdead blocks repeats, and isActive must be set.
 					if(!hits[i].collider.gameObject.GetComponent<headshot>().isdead&&hits[i].collider.gameObject.GetComponent<headshot>().isActive)
 					{
 					hits[i].collider.gameObject.GetComponent<headshot>().isdead=true;
 					hits[i].collider.gameObject.SetActiveRecursively(false);
-					hits[i].collider.SendMessageUpwards("HeadShotDead",bp1,SendMessageOptions.DontRequireReceiver);
+					hits[i].collider.SendMessageUpwards("HeadShotDead",hits[i].point,SendMessageOptions.DontRequireReceiver);
 					}
 					
 					isComboShot=true;
@@ -423,8 +422,8 @@ public class gunfire : MonoBehaviour {
 				}			  
 			  else if(hits[i].collider.name=="Floor")
 			  {
-				   GameObject inst1=	Instantiate(particle_concrete,hits[i].point,
-						 particle_concrete.transform.rotation)as GameObject;
+				   Instantiate(particle_concrete,hits[i].point,
+						 particle_concrete.transform.rotation);
 				   break;
 			  }
 			  else

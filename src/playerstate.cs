@@ -106,7 +106,7 @@ public class playerstate : MonoBehaviour{
 			p1=Input.mousePosition.y;
 			// Converts screen pixels to coordinates centred on the screen; e.g. on an 800 wide
 			// screen, x 600 becomes 200, clamped to plus or minus 400.
-			firecross.transform.localPosition=new Vector2(Mathf.Clamp(Input.mousePosition.x-Screen.width/2,0-Screen.width/2,Screen.width/2),Mathf.Clamp(Input.mousePosition.y-Screen.height/2,0-Screen.height/2,Screen.height/2));
+			firecross.transform.localPosition=new Vector2(Mathf.Clamp(Input.mousePosition.x-Screen.width/2,-Screen.width/2,Screen.width/2),Mathf.Clamp(Input.mousePosition.y-Screen.height/2,-Screen.height/2,Screen.height/2));
 		}
 	}	
 	
@@ -146,7 +146,7 @@ public class playerstate : MonoBehaviour{
 		hitratetext.text="0%";
 		}else{
 		// Hit rate as a whole percent, e.g. 7 hits from 20 shots gives 35%.
-		hitratetext.text=""+(int)((float)mingzhong/(float)useedzidan*100)+"%";
+		hitratetext.text=""+(int)((float)mingzhong/useedzidan*100)+"%";
 		}
 		killedzombietext.text=""+ZombieManager.killed;
 		headshottext.text=""+ZombieManager.hdnum;
