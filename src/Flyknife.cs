@@ -27,7 +27,7 @@ public class Flyknife : MonoBehaviour {
 			// Adds the daoba prefab to the main panel and places the clone that AddChild returns.
 			GameObject overlay=NGUITools.AddChild(GameObject.Find("UI Root (2D)/Camera/Panelmain"),daoba);
 			overlay.transform.localScale=new Vector3(283,336,0);
-			overlay.transform.localPosition=new Vector3(0,0,0);
+			overlay.transform.localPosition=Vector3.zero;
 			Destroy(gameObject);
 			// The damage message array holds the amount, a flag and the hit position;
 			// ZombieAttack.hurt sends the same layout with the flag false.

@@ -43,7 +43,7 @@ public class Grenade : MonoBehaviour
 		DestroyObject (gameObject);
 		if (explosion) {
 			
-			Instantiate (explosion, transform.position, Quaternion.Euler(0f, 0f, 0f));
+			Instantiate (explosion, transform.position, Quaternion.identity);
 		}
 		
 		// RequireReceiver logs an error if nothing under mainCam handles shake.

@@ -374,7 +374,7 @@ public class ZombieDamageReceiver : MonoBehaviour {
 			else if(temp<4){temp=1;}
 			else{temp=2;}
 			
-			GameObject pickup=(GameObject)Instantiate(pickups[temp],new Vector3(transform.position.x,pickupDropHeight,transform.position.z),Quaternion.Euler(0,0,0));
+			GameObject pickup=(GameObject)Instantiate(pickups[temp],new Vector3(transform.position.x,pickupDropHeight,transform.position.z),Quaternion.identity);
 			pickup.SetActive(true);
 		  }
 		}

@@ -535,8 +535,8 @@ public class ZombieManager : MonoBehaviour
 		TweenScale tween = bigwave.AddComponent<TweenScale>();
 		tween.method = UITweener.Method.BounceOut;
 		tween.duration = 1.0f;
-		tween.from = new Vector3(0, 0, 0);
-		tween.to = new Vector3(1, 1, 1);
+		tween.from = Vector3.zero;
+		tween.to = Vector3.one;
 		wave.text = "wave" + w;
 	}
 	
