@@ -11,7 +11,7 @@ public class FadeLightInstant : MonoBehaviour
 	private float intensity;
 	private Color color;
 	private float startIntensity = 3.0f;
-	private bool active1 =false;
+	private bool isActive =false;
 	
 	void Start()
 	{
@@ -27,7 +27,7 @@ public class FadeLightInstant : MonoBehaviour
 	
 	void Update() 
 	{
-	 	if(!active1)
+	 	if(!isActive)
          return;
 		if(delay > 0)
 		{
@@ -47,7 +47,7 @@ public class FadeLightInstant : MonoBehaviour
 		
 		light.intensity = startIntensity;
 		intensity = light.intensity;
-		active1=true;
+		isActive=true;
 		
 		// Fade speed brings the intensity to zero in fadeTime seconds, e.g. 3 over 0.5 s is 6 per
 		// second. With no fadeTime it takes one second.

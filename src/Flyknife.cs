@@ -43,16 +43,16 @@ public class Flyknife : MonoBehaviour {
 	
 	}
 	void ApplyDamage(object[] arr){
-		Vector3 n=(Vector3)arr[2];
+		Vector3 hitPoint=(Vector3)arr[2];
 		audio.clip=collisonsound[0];
 		audio.volume=1.0f;
 		audio.Play();
 		rigidbody.useGravity=true;
 		// This sets the gravity of the whole scene, not just this knife.
 		Physics.gravity=new Vector3(0,-10,0);
-		Vector3 n1=new Vector3(Random.Range(5,10),Random.Range(-10,10),Random.Range(-10,10));
+		Vector3 direction=new Vector3(Random.Range(5,10),Random.Range(-10,10),Random.Range(-10,10));
 		// Throws the knife off in a random direction at the hit point.
-		rigidbody.AddForceAtPosition(n1*1000,n);
+		rigidbody.AddForceAtPosition(direction*1000,hitPoint);
 		Instantiate(knifehit,transform.position, knifehit.transform.rotation);
 	}
 }

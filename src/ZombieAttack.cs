@@ -5,11 +5,11 @@ public class ZombieAttack : MonoBehaviour {
 	public  int damage;
 	public float attackTime;
 	public bool isActive;
-	private Animation a1;
+	private Animation anim;
 	public string attackname;
 	// Use this for initialization
 	void Start () {
-		a1=gameObject.GetComponentInChildren<Animation>();
+		anim=gameObject.GetComponentInChildren<Animation>();
 		isActive=true;
 	}
 	
@@ -17,7 +17,7 @@ public class ZombieAttack : MonoBehaviour {
 		// Runs at most once every attackTime seconds, and only while isActive.
 		if(Time.time>nextAttackTime && isActive) {	
 			nextAttackTime=Time.time+attackTime;
-			a1.Stop();
+			anim.Stop();
 			if(gameObject.GetComponent<bigboss>()){
 				// Turns off the bigboss behaviour on this object while it attacks.
 				gameObject.GetComponent<bigboss>().enabled=false;
@@ -34,7 +34,7 @@ public class ZombieAttack : MonoBehaviour {
 			}else {
 				attackname="attack";
 			}
-			a1.CrossFade(attackname);
+			anim.CrossFade(attackname);
 			// Damage lands attackTime seconds after the animation starts.
 			Invoke("diaoxue",attackTime);
 			

@@ -158,11 +158,11 @@ public class ZombieDamageReceiver : MonoBehaviour {
 	}
 	if(!isDead){
 		Instantiate(headparticles,hitp,headparticles.transform.rotation);
-		ParticleSystem temp = gameObject.GetComponentInChildren<ParticleSystem>();
-		if(temp==null)
+		ParticleSystem effect = gameObject.GetComponentInChildren<ParticleSystem>();
+		if(effect==null)
 		Debug.Log("fuck");
 		else
-		temp.Play();
+		effect.Play();
 		
 		
 		// AddChild returns the new "headshotted(Clone)", so an earlier one still on screen is left as it is.
@@ -278,11 +278,11 @@ public class ZombieDamageReceiver : MonoBehaviour {
 		}
 		
 		
-		float temp=gameObject.transform.position.y;
-		temp+=0.3f;
+		float y=gameObject.transform.position.y;
+		y+=0.3f;
 
 		// The corpse is raised 0.3 units after its controller is disabled.
-		gameObject.transform.position=new Vector3(gameObject.transform.position.x,temp,gameObject.transform.position.z);
+		gameObject.transform.position=new Vector3(gameObject.transform.position.x,y,gameObject.transform.position.z);
 		
 		
 		//播放僵尸死亡动画
@@ -294,8 +294,8 @@ public class ZombieDamageReceiver : MonoBehaviour {
 		}
 		zombieAnim.Stop();
 		//播放死亡动画
-		int temp2=Random.Range(0,2);
-		if(temp2==0){
+		int pick=Random.Range(0,2);
+		if(pick==0){
 		zombieAnim.CrossFade(deadname);
 		}else{//寻找是否存在 dead2
 		 if(zombieAnim.GetClip("dead2")){
@@ -317,12 +317,12 @@ public class ZombieDamageReceiver : MonoBehaviour {
 		// Each death replaces the label's TweenPosition, and "hideself" is called on the label when
 		// it finishes.
 		Destroy(addscores.GetComponent<TweenPosition>());
-		TweenPosition temp1=addscores.gameObject.AddComponent<TweenPosition>();
-		temp1.eventReceiver=addscores.gameObject;
-		temp1.callWhenFinished="hideself";
+		TweenPosition tween=addscores.gameObject.AddComponent<TweenPosition>();
+		tween.eventReceiver=addscores.gameObject;
+		tween.callWhenFinished="hideself";
 		
-		temp1.from=new Vector3(-315.6495f,-74.66723f,0);
-		temp1.to=new Vector3(-315.6495f,-24.667229f,0);
+		tween.from=new Vector3(-315.6495f,-74.66723f,0);
+		tween.to=new Vector3(-315.6495f,-24.667229f,0);
 		
 		addscores.alpha=1;
 
@@ -369,12 +369,12 @@ public class ZombieDamageReceiver : MonoBehaviour {
 			// 10% drop chance; indices 0, 1 and 2 come out 20/20/60, so pickups needs at least
 			// three entries.
 			if(dropChance<10){
-			int temp=Random.Range(0,10);//20% 20% 60%
-			if(temp<2){temp=0;}
-			else if(temp<4){temp=1;}
-			else{temp=2;}
+			int index=Random.Range(0,10);//20% 20% 60%
+			if(index<2){index=0;}
+			else if(index<4){index=1;}
+			else{index=2;}
 			
-			GameObject pickup=(GameObject)Instantiate(pickups[temp],new Vector3(transform.position.x,pickupDropHeight,transform.position.z),Quaternion.identity);
+			GameObject pickup=(GameObject)Instantiate(pickups[index],new Vector3(transform.position.x,pickupDropHeight,transform.position.z),Quaternion.identity);
 			pickup.SetActive(true);
 		  }
 		}

@@ -658,9 +658,9 @@ public class ZombieManager : MonoBehaviour
 			int direction = Random.Range(1,6);
 
 			newZombie = (GameObject)Instantiate(Zombie1, zombiepoint[direction-1].position, zombiepoint[direction-1].rotation);
-			string u="line"+direction;
+			string lineName="line"+direction;
 		
-			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(u);
+			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(lineName);
 			newZombie.GetComponent<ZombieMovement>().footStep = 3.5f;
 			newZombie.GetComponent<ZombieMovement>().walkName = "walk";
 			tongyong();
@@ -671,9 +671,9 @@ public class ZombieManager : MonoBehaviour
 			int direction = Random.Range(1,6);
 
 			newZombie = (GameObject)Instantiate(Zombie2, zombiepoint[direction-1].position, zombiepoint[direction-1].rotation);
-			string u="line"+direction;
+			string lineName="line"+direction;
 			
-			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(u);
+			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(lineName);
 			newZombie.GetComponent<ZombieMovement>().footStep = 3.5f;
 			newZombie.GetComponent<ZombieMovement>().walkName = "walk";
 			tongyong();
@@ -683,9 +683,9 @@ public class ZombieManager : MonoBehaviour
 			int direction = Random.Range(1,6);
 
 			newZombie = (GameObject)Instantiate(Zombie3, zombiepoint[direction-1].position, zombiepoint[direction-1].rotation);
-			string u="line"+direction;
+			string lineName="line"+direction;
 			
-			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(u);
+			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(lineName);
 			newZombie.GetComponent<ZombieMovement>().footStep = 3.5f;
 			newZombie.GetComponent<ZombieMovement>().walkName = "walk";
 			tongyong();
@@ -709,9 +709,9 @@ public class ZombieManager : MonoBehaviour
 			int direction = Random.Range(1,6);
 
 			newZombie = (GameObject)Instantiate(Zombie1, zombiepoint[direction-1].position, zombiepoint[direction-1].rotation); 
-			string u="line"+direction;
+			string lineName="line"+direction;
 			
-			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(u);
+			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(lineName);
 			newZombie.GetComponent<ZombieMovement>().footStep = 6f;
 			newZombie.GetComponent<ZombieMovement>().walkName = "run";
 			tongyong();
@@ -722,9 +722,9 @@ public class ZombieManager : MonoBehaviour
 			int direction = Random.Range(1,6);
 
 			newZombie = (GameObject)Instantiate(Zombie2, zombiepoint[direction-1].position, zombiepoint[direction-1].rotation); 
-			string u="line"+direction;
+			string lineName="line"+direction;
 			
-			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(u);
+			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(lineName);
 			newZombie.GetComponent<ZombieMovement>().footStep = 6f;
 			newZombie.GetComponent<ZombieMovement>().walkName = "run";
 			tongyong();
@@ -734,9 +734,9 @@ public class ZombieManager : MonoBehaviour
 			int direction = Random.Range(1,6);
 
 			newZombie = (GameObject)Instantiate(Zombie3, zombiepoint[direction-1].position, zombiepoint[direction-1].rotation); 
-			string u="line"+direction;
+			string lineName="line"+direction;
 			
-			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(u);
+			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(lineName);
 			newZombie.GetComponent<ZombieMovement>().footStep = 6f;
 			newZombie.GetComponent<ZombieMovement>().walkName = "run";
 			tongyong();
@@ -753,9 +753,9 @@ public class ZombieManager : MonoBehaviour
 		if(a == 0)
 		{
 			newZombie = (GameObject)Instantiate(Zombie1, zombiepoint[c-1].position, zombiepoint[c-1].rotation); 
-			string u="line"+c; 
+			string lineName="line"+c; 
 			
-			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(u);
+			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(lineName);
 			newZombie.GetComponent<ZombieMovement>().footStep = 2.5f;
 			newZombie.GetComponent<ZombieMovement>().walkName = "crawl";
 			// Lowers the collider and shortens the attack distance by 0.5 to match the crawling
@@ -769,9 +769,9 @@ public class ZombieManager : MonoBehaviour
 		else if(a == 1)
 		{	
 			newZombie = (GameObject)Instantiate(Zombie2, zombiepoint[c-1].position, zombiepoint[c-1].rotation); 
-			string u="line"+c; 
+			string lineName="line"+c; 
 			
-			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(u);
+			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(lineName);
 			newZombie.GetComponent<ZombieMovement>().footStep = 2.5f;
 			newZombie.GetComponent<ZombieMovement>().walkName = "crawl";
 			newZombie.GetComponent<CharacterController>().center = new Vector3(0.1f, -1.2f,0.8f);
@@ -783,9 +783,9 @@ public class ZombieManager : MonoBehaviour
 		else 
 		{
 			newZombie = (GameObject)Instantiate(Zombie3, zombiepoint[c-1].position, zombiepoint[c-1].rotation); 
-			string u="line"+c; 
+			string lineName="line"+c; 
 			
-			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(u);
+			newZombie.GetComponent<ZombieMovement>().line = GameObject.Find(lineName);
 			newZombie.GetComponent<ZombieMovement>().footStep = 2.5f;
 			newZombie.GetComponent<ZombieMovement>().walkName = "crawl";
 			newZombie.GetComponent<CharacterController>().center = new Vector3(0.1f, -1.2f,0.8f);

@@ -6,8 +6,8 @@ using UnityEngine;
 public class playerstate : MonoBehaviour{
 	public float x;
 	public float y;
-	private float p0;
-	private float p1;
+	private float mouseX;
+	private float mouseY;
 	public static int health=100;
 	public static int bombleft;
 	public static int ammoleft=30;
@@ -51,13 +51,13 @@ public class playerstate : MonoBehaviour{
 	public GameObject shouqiang;
 	public bool mousetouch;
 	private void Awake(){
-		GameObject camera1=GameObject.Find("Camera");
+		GameObject uiCamera=GameObject.Find("Camera");
 		// Tells the other scene objects to reset their own state when this object is loaded.
-		camera1.BroadcastMessage("reset",SendMessageOptions.DontRequireReceiver);
+		uiCamera.BroadcastMessage("reset",SendMessageOptions.DontRequireReceiver);
 		GameObject zombiemanager=GameObject.Find("ZombieManager");
 		zombiemanager.SendMessage("reset",SendMessageOptions.DontRequireReceiver);
-		GameObject main1=GameObject.Find("mainCam");
-		main1.SendMessage("reset",SendMessageOptions.DontRequireReceiver);
+		GameObject mainCam=GameObject.Find("mainCam");
+		mainCam.SendMessage("reset",SendMessageOptions.DontRequireReceiver);
 		GameObject smallcross=GameObject.Find("smallcross");
 		smallcross.SendMessage("reset",SendMessageOptions.DontRequireReceiver);
 	}
@@ -102,8 +102,8 @@ public class playerstate : MonoBehaviour{
 		// Moves the crosshair only when the pointer is not over an NGUI widget, so pressing
 		// buttons does not also aim.
 		if(UICamera.lastHit.collider==null && mousetouch && Input.GetMouseButton(0)){
-			p0=Input.mousePosition.x;
-			p1=Input.mousePosition.y;
+			mouseX=Input.mousePosition.x;
+			mouseY=Input.mousePosition.y;
 			// Converts screen pixels to coordinates centred on the screen; e.g. on an 800 wide
 			// screen, x 600 becomes 200, clamped to plus or minus 400.
 			firecross.transform.localPosition=new Vector2(Mathf.Clamp(Input.mousePosition.x-Screen.width/2,-Screen.width/2,Screen.width/2),Mathf.Clamp(Input.mousePosition.y-Screen.height/2,-Screen.height/2,Screen.height/2));
