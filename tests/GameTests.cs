@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One test a job of the game scene (shared/JOBS.md G1-G17), played from the menu.</summary>
+/// <summary>One test a job of the game scene, played from the menu.</summary>
 public class GameTests : Play
 {
 	[Fact]
