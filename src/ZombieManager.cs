@@ -564,14 +564,14 @@ public class ZombieManager : MonoBehaviour
 		// fire.
 		Time.timeScale = 0;
 		DragCross.pause = true;
-		govermoney.text=string.Empty+playerstate.jinqian;
-		shadishu.text=string.Empty+killed;
-		headshots.text=string.Empty+hdnum;
+		govermoney.text=""+playerstate.jinqian;
+		shadishu.text=""+killed;
+		headshots.text=""+hdnum;
 		// The streak that death ends counts too, as a miss would keep it.
 		if(playerstate.combos>maxcombos){
 			maxcombos = playerstate.combos;
 		}
-		combos.text=string.Empty+maxcombos;
+		combos.text=""+maxcombos;
 		// If no shots were used, the rate is 0, which avoids dividing by zero.
 		if(playerstate.useedzidan==0){
 			hitrate = 0;
@@ -579,11 +579,11 @@ public class ZombieManager : MonoBehaviour
 		}else{
 		// Percent hit, truncated: 30 hits from 40 shots gives 75.
 		hitrate = (int)((float)playerstate.mingzhong/playerstate.useedzidan*100);
-		usedbomb.text=string.Empty+hitrate+"%";
+		usedbomb.text=""+hitrate+"%";
 		}
 		// i is the zero-based index of the current wave, so the wave number shown is i+1.
-		wavetext.text=string.Empty+(i+1);
-		fenshuzhi.text=string.Empty+playerstate.fenshu;
+		wavetext.text=""+(i+1);
+		fenshuzhi.text=""+playerstate.fenshu;
 		PlayerPrefs.SetInt("jinqian",playerstate.jinqian);
 		PlayerPrefs.SetInt("bomb",playerstate.bombleft);
 		panelgameover.gameObject.SetActiveRecursively(true);

@@ -283,7 +283,7 @@ public class gunfire : MonoBehaviour {
 		   {
 			 playerstate.jinqian-=10;
 			 playerstate.bombleft++;
-			 nomoney.text="-$"+10;
+			 nomoney.text="-$10";
 			 nomoney.gameObject.SetActiveRecursively(true);
 			
 			 // The label floats 50 units up, and the tween calls hideself on it when done.
@@ -300,7 +300,7 @@ public class gunfire : MonoBehaviour {
 		   {
 			   
 			 // Not enough coins: shows $0 and plays the click.
-			 nomoney.text="$"+0;
+			 nomoney.text="$0";
 			 audio.clip =buttonclick;
 			 audio.Play();
 			 nomoney.gameObject.SetActiveRecursively(true);
